@@ -57,7 +57,7 @@ public class MyGameManager
         Debug.Log("PressRemoveAdsBtn");
         if (!PlayerPrefs.HasKey(removeAdsStr))
         {
-            PlayerPrefs.SetInt(removeAdsStr,1);
+            Object.FindObjectOfType<RemoveAdBilling>().gameObject.SendMessage("Click");
         }
     }
 
