@@ -15,6 +15,11 @@ public class GameTime : MonoBehaviour {
 	
     void UpdateTimeText()
     {
+        if (MyGameManager.GetInstance().isLose || MyGameManager.GetInstance().isWin)
+        {
+            CancelInvoke("UpdateTimeText");
+            return;
+        }
         gameTime--;
         timeText.Text = (gameTime / 60).ToString("D2") + ":" + (gameTime % 60).ToString("D2");
         if (gameTime <= 0 && !MyGameManager.GetInstance().isLose && !MyGameManager.GetInstance().isWin)

@@ -84,6 +84,7 @@ public class LevelButtonControl : MonoBehaviour
         if (GameData.isDebugVersioin)
         {
             lockLevel.renderer.enabled = false;
+            button.OnClick -= LoadLevel;
             button.OnClick += LoadLevel;
             button.enabled = true;
         }

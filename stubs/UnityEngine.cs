@@ -195,6 +195,7 @@ public class MonoBehaviour : Behaviour
         public IEnumerator steps;
         public double since;
         public float wait;
+        public string invoke;
     }
 
     private List<Routine> routines = new List<Routine>();
@@ -212,6 +213,12 @@ public class MonoBehaviour : Behaviour
     public void InvokeRepeating(string methodName, float time, float repeatRate)
     {
         StartCoroutine(Repeat(methodName, time, repeatRate));
+        routines[^1].invoke = methodName;
+    }
+
+    public void CancelInvoke(string methodName)
+    {
+        routines.RemoveAll(r => r.invoke == methodName);
     }
 
     private IEnumerator Repeat(string methodName, float time, float repeatRate)

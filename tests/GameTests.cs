@@ -107,7 +107,7 @@ public class GameTests
         Assert.Equal("02:30", clock.Text);
         Scenes.Run(1f);
         Assert.Equal(("02:29", false), (clock.Text, game.isLose));
-        Scenes.Run(149f);
+        Scenes.Run(151f);
         Assert.Equal("00:00", clock.Text);
         AssertLostOnce();
     }
@@ -238,6 +238,9 @@ public class GameTests
         GameData.isDebugVersioin = true;
         PlayerPrefs.SetInt("DebugLevel8", 3);
         Assert.Equal(3, LightStars(GradedButton(8)));
+        GradedButton(8).button.SimulateClick();
+        GameObject.Destroy(GameObject.Find("Loading(Clone)"));
+        Assert.Null(GameObject.Find("Loading(Clone)"));
         LevelButtonControl unlocked = GradedButton(7);
         Assert.Equal((false, true), (unlocked.lockLevel.renderer.enabled, unlocked.button.enabled));
     }
