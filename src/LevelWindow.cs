@@ -13,13 +13,13 @@ public class LevelWindow : MonoBehaviour {
 
     public void Show()
     {
-        Holoville.HOTween.HOTween.To(base.gameObject.transform, 0.4f, new Holoville.HOTween.TweenParms().Prop(
+        Holoville.HOTween.HOTween.To(transform, 0.4f, new Holoville.HOTween.TweenParms().Prop(
             "position", new Vector3(4.53f,0, -15f)).Delay(0.3f));
     }
 
     public void Hide()
     {
-        Holoville.HOTween.HOTween.To(base.gameObject.transform, 0.3f, new Holoville.HOTween.TweenParms().Prop(
+        Holoville.HOTween.HOTween.To(transform, 0.3f, new Holoville.HOTween.TweenParms().Prop(
             "position", new Vector3(8.3f, 0, -15f)));
     }
 }

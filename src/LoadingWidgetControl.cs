@@ -10,7 +10,7 @@ public class LoadingWidgetControl : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        animation1.GetComponent<tk2dSpriteAnimator>().Play("Dot");
+        animation1.Play("Dot");
         LoadingStripe.transform.localScale = new Vector3(scaleX, 1, 1);
         LoadingStripe.transform.localPosition = new Vector3(-1.18f, LoadingStripe.transform.localPosition.y, LoadingStripe.transform.localPosition.z);
     }

@@ -14,7 +14,7 @@ public class ScaleTool : MonoBehaviour
     // Use this for initialization
     void Awake ()
     {
-        mTransform = base.gameObject.transform;
+        mTransform = transform;
     }
 	
     void Start()
