@@ -105,7 +105,7 @@ public class Level : MonoBehaviour {
         }
     }
 
-    void Aa()
+    void GotoLoadingScene()
     {
         MyGameManager.GetInstance().GotoLoadingScene();
     }
@@ -113,7 +113,7 @@ public class Level : MonoBehaviour {
     void FadeIn()
     {
         Holoville.HOTween.HOTween.To(MyGameManager.GetInstance().fiveCars[MyGameManager.GetInstance().curLevel - 1].GetComponent<tk2dSprite>(), 1f, new Holoville.HOTween.TweenParms()
-            .Prop("color", Color.white).OnComplete(Aa));
+            .Prop("color", Color.white).OnComplete(GotoLoadingScene));
     }
 
     void FadeOut()

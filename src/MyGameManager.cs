@@ -72,17 +72,17 @@ public class MyGameManager
         TwitterButton.OpenTwitter();
     }
 
-    void Shared(string drag)
+    void Shared(string target)
     {
 
         string gameName = "3D Car Parking Simulator Game";
 
         string shareText = "3D Car Parking Simulator Game";
-        if (drag == "twi")
+        if (target == "twi")
         {
             shareText ="I'm about the play the new free mobile game called 3D Car Parking Simulator. It looks and plays amazing!http://link.example/parking";
         }
-        else if (drag == "facebook.katana")
+        else if (target == "facebook.katana")
         {
             shareText = "Awesome I am about to play this free game called 3D Car Parking Simulator on my mobile device! It looks and plays amazing! Join me now!http://link.example/parking";
             Application.OpenURL("https://www.facebook.com/sharer/sharer.php?u=https://photos.example/parking-share");
