@@ -22,7 +22,7 @@ public class Select : MonoBehaviour {
         else
         {
             oldColor = new Color(0.23f, 0.23f, 0.23f, 0.65f);
-            this.gameObject.GetComponentInChildren<tk2dSprite>().color = new Color(0.23f, 0.23f, 0.23f, 0.65f);
+            this.gameObject.GetComponentInChildren<tk2dSprite>().color = oldColor;
         }
 
         InitFiveCars();
