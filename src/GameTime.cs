@@ -22,7 +22,7 @@ public class GameTime : MonoBehaviour {
         }
         gameTime--;
         timeText.Text = (gameTime / 60).ToString("D2") + ":" + (gameTime % 60).ToString("D2");
-        if (gameTime <= 0 && !MyGameManager.GetInstance().isLose && !MyGameManager.GetInstance().isWin)
+        if (gameTime <= 0)
         {
             MySoundManager.GetInstance().PlaySound("lose");
             MySoundManager.GetInstance().StopBgm();
